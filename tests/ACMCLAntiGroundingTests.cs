@@ -1,0 +1,11 @@
+using CMAdapter;
+using Xunit;
+
+public class ACMCLAntiGroundingTests
+{
+    [Fact]
+    public void DtorFindsAndRunsObjectFinalize()
+    {
+        new ACMCLAntiGrounding().__dtor();
+    }
+}
