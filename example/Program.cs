@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using CMAdapter;
 using CMapSDKInterop.CustomMarshalers;
@@ -15,7 +16,7 @@ unsafe class Program
             Console.Write(" vertices " + string.Join(" ", gom.Vertices.Select(p => "(" + p.X + "," + p.Y + ")")));
         if (gom.Path != null)
             Console.Write(" path " + string.Join(" ", gom.Path.PathPoints.Select(p => "(" + p.X + "," + p.Y + ")"))
-                + (gom.Path.PathTypes.Last() >= 0x80 ? " closed" : " open"));
+                + ((gom.Path.PathTypes.Last() & (byte) PathPointType.CloseSubpath) != 0 ? " closed" : " open"));
         Console.WriteLine();
     }
 
