@@ -30,7 +30,7 @@ typedef struct IUnknown { struct { void *QueryInterface; void *AddRef; uint32_t 
 typedef struct {
 	uint16_t vt;
 	uint16_t wReserved1, wReserved2, wReserved3;
-	union { void *p; IUnknown *punk; SAFEARRAY *parray; uint16_t *bstrVal; void *record[2]; };
+	union { IUnknown *punk; SAFEARRAY *parray; uint16_t *bstrVal; void *record[2]; };
 } VARIANT;
 
 int32_t SafeArrayAllocDescriptor(uint32_t cDims, SAFEARRAY **ppsaOut)
