@@ -159,12 +159,9 @@ namespace CMAdapter
             m_iVertices = 1;
             m_aVertices = new Point[m_iVertices];
 
-            Point pt = new Point();
-
             //create point
-			pt = new Point(pTMM->TMapMetrics_U.P.X, pTMM->TMapMetrics_U.P.Y);
             // Only X and Y are copied from the native point into the managed vertex.
-            m_aVertices[0] = pt;
+			m_aVertices[0] = new Point(pTMM->TMapMetrics_U.P.X, pTMM->TMapMetrics_U.P.Y);
             return GOM_TYPE.GOM_POINT;
         }
 
@@ -189,11 +186,8 @@ namespace CMAdapter
 			TMapMetrics_T3D_POINT* pTPDA = pTMM->TMapMetrics_U.T3D.pTPDA;
             for (int i = 0; i < pTMM->TMapMetrics_U.T3D.Count; ++i)
             {
-                Point pt = new Point();
-
                 //create points
-                pt = new Point(pTPDA->X, pTPDA->Y);
-                m_aVertices[i] = pt;
+                m_aVertices[i] = new Point(pTPDA->X, pTPDA->Y);
 
 				// Advances one native element per vertex, so pTPDA must point to at least Count
 				// elements.
