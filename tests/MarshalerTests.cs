@@ -12,11 +12,11 @@ public unsafe class CM3DObjectMarshalerTests
     {
         ICustomMarshaler marshaler = CM3DObjectMarshaler.GetInstance(null);
         object[] values = { "chart", 42, 2.5 };
-        ushort[] vts = { 8, 3, 5 }; // VT_BSTR, VT_I4, VT_R8
+        VarEnum[] vts = { VarEnum.VT_BSTR, VarEnum.VT_I4, VarEnum.VT_R8 };
         for (int i = 0; i < values.Length; ++i)
         {
             IntPtr pv = marshaler.MarshalManagedToNative(values[i]);
-            Assert.Equal(vts[i], ((tagVARIANT*) pv)->vt);
+            Assert.Equal(vts[i], (VarEnum) ((tagVARIANT*) pv)->vt);
             Assert.Equal(values[i], Marshal.GetObjectForNativeVariant(pv));
             marshaler.CleanUpNativeData(pv);
         }
